@@ -1,13 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
-
-// WinForms under Mono is single-threaded: the tests that make forms run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Utility22.Tests
 {
@@ -27,6 +25,35 @@ namespace Utility22.Tests
             typeof(Form1).TypeInitializer.Invoke(null, null);
             typeof(Form2).TypeInitializer.Invoke(null, null);
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            if (Directory.Exists(Form2.dataFolder))
+                Directory.Delete(Form2.dataFolder, true);
+        }
+
+        /// <summary>
+        /// Swaps the disc in the optical-drive stand-in (stubs/winmm/with-disc): the drive then
+        /// holds just these files, read-only as on a CD, each holding its own name.
+        /// </summary>
+        public static void InsertDisc(params string[] names)
+        {
+            string drive = Environment.GetEnvironmentVariable("UTILITY22_CDROM");
+            foreach (string old in Directory.GetFiles(drive))
+                File.Delete(old);
+            foreach (string name in names)
+            {
+                File.WriteAllText(Path.Combine(drive, name), name);
+                new FileInfo(Path.Combine(drive, name)).IsReadOnly = true;
+            }
+        }
+
+        /// <summary>
+        /// Opens the CD window as the user does: the main window, then its CD/s button.
+        /// </summary>
+        public static Form2 OpenCdWindow()
+        {
+            Form1 main = new Form1();
+            main.Show();
+            Click(main, "btnCDs");
+            return Application.OpenForms.OfType<Form2>().Last();
         }
 
         public static T Get<T>(Form form, string name) where T : Control
