@@ -128,7 +128,7 @@ namespace Utility22 {
       }
 
       //process .cab files in upgradeFolder\disk1Folder
-      disk1Folder = upgradeFolder + @"\" + "Disk1";
+      disk1Folder = Path.Combine(upgradeFolder, "Disk1");
         if (Directory.Exists(disk1Folder)) {
           String[] list = Directory.GetFiles(@disk1Folder, "*.*", SearchOption.TopDirectoryOnly);
           if (list.Length == 0) {

@@ -596,7 +596,7 @@ namespace Utility22
                 lblInfo1.Text = "Continuing....";
 
                 // locate i6comp.exe in the application folder
-                string i6compFolder = appPath + @"\i6comp";
+                string i6compFolder = Path.Combine(appPath, "i6comp");
                 string origPath = Path.Combine(i6compFolder, "i6comp.exe");
                 // Placed beside data1.cab because the extractor runs with dataFolder as its
                 // working directory and is given the archive name without a path.

@@ -31,7 +31,7 @@ namespace Utility22.Tests
         }
 
         [Fact]
-        public void CopyFilesCopiesTheDataFilesOfEveryDisc()
+        public void CopyFilesCopiesTheDataFilesOfEveryDiscThenGetFolderUnpacks()
         {
             Ui.InsertDisc("data1.hdr", "data1.cab", "setup.ini");
             CopyFiles("2");
@@ -46,6 +46,11 @@ namespace Utility22.Tests
             Assert.Equal(new[] { "data1.cab", "data1.hdr", "data2.cab" }, copied.Select(Path.GetFileName).OrderBy(n => n));
             Assert.All(copied, file => Assert.False(new FileInfo(file).IsReadOnly));
             Assert.Equal("", Ui.Get<Label>(cd, "lblErr1").Text);
+
+            string target = Ui.NewFolder();
+            Ui.AnswerDialog(target);
+            Ui.Click(cd, "btnCont");
+            Ui.AssertUnpacked(cd, target);
         }
 
         [Theory]

@@ -10,14 +10,21 @@ using Xunit;
 namespace Utility22.Tests
 {
     /// <summary>
-    /// Drives the program's windows as a user does: buttons are clicked, keys pressed and the
-    /// window's own message loop is pumped until the program has done its part.
+    /// Drives the program's windows as a user does: buttons are clicked, keys pressed, dialogs
+    /// answered and the window's own message loop is pumped until the program has done its part.
     /// </summary>
     static class Ui
     {
         /// <summary>
+        /// The test set (data/): disc1 and disc2 hold the files of the InstallShield set whose
+        /// cabinets are in Disk1 (made with shared/tools/mkcab.py), beside one other file.
+        /// </summary>
+        public static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+
+        /// <summary>
         /// Starts each test as a new run of the program: in the folder it works in (the test's
-        /// output folder, where the build lays what the program needs), with its static state new.
+        /// output folder, where the build lays what the program needs), with its static state new
+        /// and no data folder from an earlier test.
         /// </summary>
         public static void FreshRun()
         {
@@ -29,9 +36,14 @@ namespace Utility22.Tests
                 Directory.Delete(Form2.dataFolder, true);
         }
 
+        public static string NewFolder()
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        }
+
         /// <summary>
         /// Swaps the disc in the optical-drive stand-in (stubs/winmm/with-disc): the drive then
-        /// holds just these files, read-only as on a CD, each holding its own name.
+        /// holds just these files of data/Disk1, read-only as on a CD.
         /// </summary>
         public static void InsertDisc(params string[] names)
         {
@@ -40,7 +52,7 @@ namespace Utility22.Tests
                 File.Delete(old);
             foreach (string name in names)
             {
-                File.WriteAllText(Path.Combine(drive, name), name);
+                File.Copy(Path.Combine(Data, "Disk1", name), Path.Combine(drive, name));
                 new FileInfo(Path.Combine(drive, name)).IsReadOnly = true;
             }
         }
@@ -81,6 +93,61 @@ namespace Utility22.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>
+        /// Answers the next file or folder dialog once it shows, as the user does in Mono's
+        /// dialogs: the folder is selected, or the file's path typed in, and OK pressed.
+        /// </summary>
+        public static void AnswerDialog(string path)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dialogForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                if (dialogForm == null)
+                    return;
+                timer.Dispose();
+                object dialog = Field(dialogForm.GetType(), dialogForm, "owner");
+                FolderBrowserDialog folderDialog = dialog as FolderBrowserDialog;
+                if (folderDialog != null)
+                {
+                    folderDialog.SelectedPath = path;
+                    ((Button)Field(typeof(FolderBrowserDialog), dialog, "okButton")).PerformClick();
+                }
+                else
+                {
+                    ((ComboBox)Field(typeof(FileDialog), dialog, "fileNameComboBox")).Text = path;
+                    ((Button)Field(typeof(FileDialog), dialog, "openSaveButton")).PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
+        private static object Field(Type type, object instance, string name)
+        {
+            return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(instance);
+        }
+
+        /// <summary>
+        /// The unpacked set: every file of both discs in the target, byte for byte, under its file
+        /// group's folder (the top-level files under Root), no loose file at the target's top but
+        /// tsstart.dat, and the completion message.
+        /// </summary>
+        public static void AssertUnpacked(Form2 cd, string target)
+        {
+            foreach (string disc in new[] { "disc1", "disc2" })
+            {
+                string discFolder = Path.Combine(Data, disc);
+                foreach (string file in Directory.GetFiles(discFolder, "*", SearchOption.AllDirectories))
+                {
+                    string name = file.Substring(discFolder.Length + 1);
+                    string unpacked = Path.Combine(target, name.Contains("/") ? name : Path.Combine("Root", name));
+                    Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(unpacked));
+                }
+            }
+            Assert.DoesNotContain(Directory.GetFiles(target), f => Path.GetFileName(f) != "tsstart.dat");
+            Assert.StartsWith("Unpacking Completed", Get<Label>(cd, "lblInfo1").Text);
         }
     }
 }
