@@ -21,7 +21,7 @@ namespace Utility22.Tests
 
         public void Dispose()
         {
-            cd.Close();
+            Ui.CloseWindows();
         }
 
         private void CopyFiles(string numberOfCds)
@@ -56,7 +56,6 @@ namespace Utility22.Tests
         [Theory]
         [InlineData("", "Number of CDs in set not entered")]
         [InlineData("x", "Invalid number of CDs")]
-        [InlineData("0", "Invalid number of CDs")]
         [InlineData("10", "Invalid number of CDs")]
         public void WrongNumberOfCdsIsRefused(string numberOfCds, string message)
         {

@@ -68,6 +68,18 @@ namespace Utility22.Tests
             return Application.OpenForms.OfType<Form2>().Last();
         }
 
+        /// <summary>
+        /// Closes the windows that a test left open.
+        /// </summary>
+        public static void CloseWindows()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                if (!form.IsDisposed)
+                    form.Close();
+            }
+        }
+
         public static T Get<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];

@@ -10,11 +10,16 @@ namespace Utility22.Tests
     /// <summary>
     /// Unpacking data1.cab with the stand-ins for i6comp.exe and UniExtract.exe (stubs/).
     /// </summary>
-    public class UnpackTests
+    public class UnpackTests : IDisposable
     {
         public UnpackTests()
         {
             Ui.FreshRun();
+        }
+
+        public void Dispose()
+        {
+            Ui.CloseWindows();
         }
 
         /// <summary>
@@ -51,44 +56,30 @@ namespace Utility22.Tests
         public void AltUUnpacksTheDataFolderAnEarlierCopyLeft()
         {
             Form2 cd = OpenCdWindowAfterEarlierCopy();
-            try
-            {
-                Ui.Key(cd, Keys.Alt | Keys.U);
-                Assert.Equal("Get Folder", Ui.Get<Button>(cd, "btnCont").Text);
+            Ui.Key(cd, Keys.Alt | Keys.U);
+            Assert.Equal("Get Folder", Ui.Get<Button>(cd, "btnCont").Text);
 
-                string target = Ui.NewFolder();
-                Ui.AnswerDialog(target);
-                Ui.Click(cd, "btnCont");
+            string target = Ui.NewFolder();
+            Ui.AnswerDialog(target);
+            Ui.Click(cd, "btnCont");
 
-                Ui.AssertUnpacked(cd, target);
-                Assert.Equal("", Ui.Get<Label>(cd, "lblErr1").Text);
-            }
-            finally
-            {
-                cd.Close();
-            }
+            Ui.AssertUnpacked(cd, target);
+            Assert.Equal("", Ui.Get<Label>(cd, "lblErr1").Text);
         }
 
         [Fact]
         public void NonEmptyTargetIsRefusedAndNothingUnpacked()
         {
             Form2 cd = OpenCdWindowAfterEarlierCopy();
-            try
-            {
-                Ui.Key(cd, Keys.Alt | Keys.U);
-                string target = Ui.NewFolder();
-                File.WriteAllText(Path.Combine(target, "keep.txt"), "mine");
-                Ui.AnswerDialog(target);
-                Ui.Click(cd, "btnCont");
+            Ui.Key(cd, Keys.Alt | Keys.U);
+            string target = Ui.NewFolder();
+            File.WriteAllText(Path.Combine(target, "keep.txt"), "mine");
+            Ui.AnswerDialog(target);
+            Ui.Click(cd, "btnCont");
 
-                Assert.StartsWith("The selected folder is not empty", Ui.Get<Label>(cd, "lblErr1").Text);
-                Assert.Equal(new[] { Path.Combine(target, "keep.txt") }, Directory.GetFileSystemEntries(target));
-                Assert.True(Ui.Get<Button>(cd, "btnCont").Enabled);
-            }
-            finally
-            {
-                cd.Close();
-            }
+            Assert.StartsWith("The selected folder is not empty", Ui.Get<Label>(cd, "lblErr1").Text);
+            Assert.Equal(new[] { Path.Combine(target, "keep.txt") }, Directory.GetFileSystemEntries(target));
+            Assert.True(Ui.Get<Button>(cd, "btnCont").Enabled);
         }
 
         [Fact]
@@ -103,41 +94,32 @@ namespace Utility22.Tests
 
             Ui.Click(main, "btnCDs");
             Form2 cd = Application.OpenForms.OfType<Form2>().Last();
-            try
-            {
-                Assert.Equal(new[] { "data1.cab", "data1.hdr", "data2.cab" },
-                    Directory.GetFiles(Form1.disk1Folder).Select(Path.GetFileName).OrderBy(n => n));
-                Assert.Equal("Get Folder", Ui.Get<Button>(cd, "btnCont").Text);
+            Assert.Equal(new[] { "data1.cab", "data1.hdr", "data2.cab" },
+                Directory.GetFiles(Form1.disk1Folder).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal("Get Folder", Ui.Get<Button>(cd, "btnCont").Text);
 
-                string target = Ui.NewFolder();
-                Ui.AnswerDialog(target);
-                Ui.Click(cd, "btnCont");
+            string target = Ui.NewFolder();
+            Ui.AnswerDialog(target);
+            Ui.Click(cd, "btnCont");
 
-                Ui.AssertUnpacked(cd, target);
-            }
-            finally
-            {
-                cd.Close();
-            }
+            Ui.AssertUnpacked(cd, target);
         }
 
         [Fact]
         public void UpgradeThatIsNotAnExeOrHasNoDisk1IsRefused()
         {
-            using (Form1 main = new Form1())
-            {
-                main.Show();
-                Ui.AnswerDialog(Path.Combine(Ui.Data, "Disk1", "setup.ini"));
-                Ui.Click(main, "btnUpgrade");
-                Assert.StartsWith("Incorrect file type - should be .exe.", Ui.Get<Label>(main, "lblErr1").Text);
-                Assert.Equal("CD/s", Ui.Get<Button>(main, "btnCDs").Text);
+            Form1 main = new Form1();
+            main.Show();
+            Ui.AnswerDialog(Path.Combine(Ui.Data, "Disk1", "setup.ini"));
+            Ui.Click(main, "btnUpgrade");
+            Assert.StartsWith("Incorrect file type - should be .exe.", Ui.Get<Label>(main, "lblErr1").Text);
+            Assert.Equal("CD/s", Ui.Get<Button>(main, "btnCDs").Text);
 
-                Ui.AnswerDialog(MakeUpgrade("Disk1", "setup.ini"));
-                Ui.Click(main, "btnUpgrade");
-                Ui.Click(main, "btnCDs");
-                Assert.StartsWith("Invalid upgrade file selected.", Ui.Get<Label>(main, "lblErr1").Text);
-                Assert.Empty(Application.OpenForms.OfType<Form2>());
-            }
+            Ui.AnswerDialog(MakeUpgrade("Disk1", "setup.ini"));
+            Ui.Click(main, "btnUpgrade");
+            Ui.Click(main, "btnCDs");
+            Assert.StartsWith("Invalid upgrade file selected.", Ui.Get<Label>(main, "lblErr1").Text);
+            Assert.Empty(Application.OpenForms.OfType<Form2>());
         }
     }
 }
