@@ -47,10 +47,7 @@ namespace Utility22.Tests
             Assert.All(copied, file => Assert.False(new FileInfo(file).IsReadOnly));
             Assert.Equal("", Ui.Get<Label>(cd, "lblErr1").Text);
 
-            string target = Ui.NewFolder();
-            Ui.AnswerDialog(target);
-            Ui.Click(cd, "btnCont");
-            Ui.AssertUnpacked(cd, target);
+            Ui.AssertGetFolderUnpacks(cd);
         }
 
         [Theory]

@@ -142,12 +142,17 @@ namespace Utility22.Tests
         }
 
         /// <summary>
-        /// The unpacked set: every file of both discs in the target, byte for byte, under its file
-        /// group's folder (the top-level files under Root), no loose file at the target's top but
-        /// tsstart.dat, and the completion message.
+        /// Presses Get Folder and picks a new empty folder; then the set is unpacked: every file
+        /// of both discs in that folder, byte for byte, under its file group's folder (the
+        /// top-level files under Root), no loose file at its top but tsstart.dat, and the
+        /// completion message shown.
         /// </summary>
-        public static void AssertUnpacked(Form2 cd, string target)
+        public static void AssertGetFolderUnpacks(Form2 cd)
         {
+            string target = NewFolder();
+            AnswerDialog(target);
+            Click(cd, "btnCont");
+
             foreach (string disc in new[] { "disc1", "disc2" })
             {
                 string discFolder = Path.Combine(Data, disc);

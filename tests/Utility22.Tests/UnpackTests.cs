@@ -59,11 +59,7 @@ namespace Utility22.Tests
             Ui.Key(cd, Keys.Alt | Keys.U);
             Assert.Equal("Get Folder", Ui.Get<Button>(cd, "btnCont").Text);
 
-            string target = Ui.NewFolder();
-            Ui.AnswerDialog(target);
-            Ui.Click(cd, "btnCont");
-
-            Ui.AssertUnpacked(cd, target);
+            Ui.AssertGetFolderUnpacks(cd);
             Assert.Equal("", Ui.Get<Label>(cd, "lblErr1").Text);
         }
 
@@ -98,11 +94,7 @@ namespace Utility22.Tests
                 Directory.GetFiles(Form1.disk1Folder).Select(Path.GetFileName).OrderBy(n => n));
             Assert.Equal("Get Folder", Ui.Get<Button>(cd, "btnCont").Text);
 
-            string target = Ui.NewFolder();
-            Ui.AnswerDialog(target);
-            Ui.Click(cd, "btnCont");
-
-            Ui.AssertUnpacked(cd, target);
+            Ui.AssertGetFolderUnpacks(cd);
         }
 
         [Fact]
