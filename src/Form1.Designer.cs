@@ -93,7 +93,7 @@ namespace Utility22 {
       if (openFileResult == DialogResult.OK) {
         upgradePath = openFileDialog1.FileName;
         String ext = Path.GetExtension(@upgradePath);
-        if (ext == upgradeExt) {
+        if (String.Equals(ext, upgradeExt, StringComparison.OrdinalIgnoreCase)) {
           displayMessage("Selected file : " + upgradePath + "\nIf this is the correct file, "
             + "press <OK> otherwise press <Upgrade> again.", "OK", "I1");
           btnCDs.Text = "OK";
@@ -106,6 +106,7 @@ namespace Utility22 {
         displayMessage("File selection cancelled - press <QUIT> to exit.", "QUIT", "E");
         btnUpgrade.Enabled = false;
       }
+      openFileDialog1.Dispose();
     }
 
       private void unpackUpgrade() {
@@ -125,6 +126,7 @@ namespace Utility22 {
         process.StartInfo = processInfo;
         process.Start();
         process.WaitForExit();
+        process.Dispose();
       }
 
       //process .cab files in upgradeFolder\disk1Folder
@@ -135,7 +137,7 @@ namespace Utility22 {
             invalid = true;
           } else {
             foreach (String item in list) {
-              if (!item.Contains("data")) {
+              if (!Path.GetFileName(item).Contains("data")) {
                 File.Delete(item);
               } else {
                 c++;

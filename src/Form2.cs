@@ -38,7 +38,7 @@ namespace Utility22
         /// <summary>
         /// Handshake flag between btnCD2_Click on the UI thread and the waiting loop in bw1.
         /// </summary>
-        public static bool readCD2 = false;
+        public static volatile bool readCD2 = false;
         public static bool upgrade = false;
 
         /// <summary>
@@ -411,8 +411,8 @@ namespace Utility22
             }
             else
             {
-                // QUIT stays disabled from drive-ready until the next disc prompt, so the user
-                // cannot quit mid-copy.
+                // QUIT stays disabled from drive-ready until the next disc prompt or a copy error,
+                // so the user cannot quit mid-copy.
                 if (state == "Optical drive is now ready")
                     btnQuit.Enabled = false;
             }
@@ -435,7 +435,7 @@ namespace Utility22
             {
                 if (e.Error != null)
                 {
-                    lblErr1.Text = "Error: " + e.Error.Message;
+                    displayMessage("Error: " + e.Error.Message, "QUIT", "E");
                 }
                 else
                 {
@@ -668,6 +668,7 @@ namespace Utility22
             pro.Start();
             // Runs on the UI thread, so the form does not respond until the extractor exits.
             pro.WaitForExit();
+            pro.Dispose();
 
             // remove loose files from target folder, keeping tsstart.dat
             foreach (string pathToFile in Directory.GetFiles(unpackFolder))

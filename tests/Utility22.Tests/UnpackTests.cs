@@ -82,6 +82,8 @@ namespace Utility22.Tests
         public void UpgradeKeepsTheDataFilesOfDisk1AndUnpacksThem()
         {
             string upgrade = MakeUpgrade("", "Disk1");
+            // the program's folder may hold "data" in its path: only the file names count
+            Form1.upgradeFolder = Path.Combine(Ui.NewFolder(), "gamedata", "upgradeFolder");
             Form1 main = new Form1();
             main.Show();
             Ui.AnswerDialog(upgrade);
