@@ -507,18 +507,13 @@ namespace Utility22
         /// </summary>
         public bool ProcessCDTray(bool open)
         { 
-            bool state1 = true;
-            int count1 = 0;
-
             // used for closing and opening the CD door.
             // Set - true to open the CD tray, false to close it.
             Thread.Sleep(numSecondsWait);
             if (open == false)
-                count1 = mciSendStringA("set cdaudio door closed", null, 0, System.IntPtr.Zero);
-            else if (open == state1)
-                count1 = mciSendStringA("set cdaudio door open", null, 0, System.IntPtr.Zero);
+                mciSendStringA("set cdaudio door closed", null, 0, System.IntPtr.Zero);
             else
-                count1 = mciSendStringA("set cdaudio door open", null, 0, System.IntPtr.Zero);
+                mciSendStringA("set cdaudio door open", null, 0, System.IntPtr.Zero);
 
             return true;
         } // end ProcessCDTray
