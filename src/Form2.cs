@@ -30,7 +30,7 @@ namespace Utility22
         /// Passed to Thread.Sleep, so it is in milliseconds: 500 delays each tray command by half a
         /// second.
         /// </summary>
-        public static int numSecondsWait = 500;
+        public static int numMillisecondsWait = 500;
         /// <summary>
         /// Set from CDtb to 1..9 before bw1 starts; bw1 counts it down to 0.
         /// </summary>
@@ -266,7 +266,7 @@ namespace Utility22
             {
                 // Zero makes the close command immediate, and it stays 0 for every later
                 // ProcessCDTray call.
-                numSecondsWait = 0;
+                numMillisecondsWait = 0;
                 ProcessCDTray(false);
                 if (upgrade)
                 {
@@ -297,7 +297,7 @@ namespace Utility22
         //----------------------------------------------------------------------------------------------
         private void btnQuit_Click(object sender, EventArgs e)
         {
-            numSecondsWait = 0;
+            numMillisecondsWait = 0;
             ProcessCDTray(false);
             Close();
         }  // end btnQuit_Click
@@ -501,7 +501,7 @@ namespace Utility22
         } // end bw2_RunWorkerCompleted
 
         /// <summary>
-        /// Sleeps numSecondsWait milliseconds, then sends the MCI door command on the calling
+        /// Sleeps numMillisecondsWait milliseconds, then sends the MCI door command on the calling
         /// thread. true opens the tray and false closes it. It is called from both the UI thread
         /// and worker threads and always returns true.
         /// </summary>
@@ -509,7 +509,7 @@ namespace Utility22
         { 
             // used for closing and opening the CD door.
             // Set - true to open the CD tray, false to close it.
-            Thread.Sleep(numSecondsWait);
+            Thread.Sleep(numMillisecondsWait);
             if (open == false)
                 mciSendStringA("set cdaudio door closed", null, 0, System.IntPtr.Zero);
             else
