@@ -92,7 +92,7 @@ namespace Utility22 {
       DialogResult openFileResult = openFileDialog1.ShowDialog();
       if (openFileResult == DialogResult.OK) {
         upgradePath = openFileDialog1.FileName;
-        String ext = Path.GetExtension(@upgradePath);
+        String ext = Path.GetExtension(upgradePath);
         if (String.Equals(ext, upgradeExt, StringComparison.OrdinalIgnoreCase)) {
           displayMessage("Selected file : " + upgradePath + "\nIf this is the correct file, "
             + "press <OK> otherwise press <Upgrade> again.", "OK", "I1");
@@ -132,7 +132,7 @@ namespace Utility22 {
       //process .cab files in upgradeFolder\disk1Folder
       disk1Folder = Path.Combine(upgradeFolder, "Disk1");
         if (Directory.Exists(disk1Folder)) {
-          String[] list = Directory.GetFiles(@disk1Folder, "*.*", SearchOption.TopDirectoryOnly);
+          String[] list = Directory.GetFiles(disk1Folder, "*.*", SearchOption.TopDirectoryOnly);
           if (list.Length == 0) {
             invalid = true;
           } else {
