@@ -70,7 +70,7 @@ namespace Utility22 {
       // lblInfo1
       // 
       this.lblInfo1.AutoSize = true;
-      this.lblInfo1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.lblInfo1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
       this.lblInfo1.ForeColor = System.Drawing.Color.Blue;
       this.lblInfo1.Location = new System.Drawing.Point(13, 189);
       this.lblInfo1.MaximumSize = new System.Drawing.Size(500, 0);
@@ -85,7 +85,7 @@ namespace Utility22 {
       // lblErr1
       // 
       this.lblErr1.AutoSize = true;
-      this.lblErr1.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.lblErr1.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
       this.lblErr1.ForeColor = System.Drawing.Color.Red;
       this.lblErr1.Location = new System.Drawing.Point(13, 324);
       this.lblErr1.MaximumSize = new System.Drawing.Size(500, 0);
@@ -98,7 +98,7 @@ namespace Utility22 {
       // 
       // btnCDs
       // 
-      this.btnCDs.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.btnCDs.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
       this.btnCDs.Location = new System.Drawing.Point(55, 284);
       this.btnCDs.Name = "btnCDs";
       this.btnCDs.Size = new System.Drawing.Size(72, 36);
@@ -109,7 +109,7 @@ namespace Utility22 {
       // 
       // btnUpgrade
       // 
-      this.btnUpgrade.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.btnUpgrade.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
       this.btnUpgrade.Location = new System.Drawing.Point(220, 284);
       this.btnUpgrade.Name = "btnUpgrade";
       this.btnUpgrade.Size = new System.Drawing.Size(72, 36);
@@ -120,7 +120,7 @@ namespace Utility22 {
       // 
       // btnQuit
       // 
-      this.btnQuit.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.btnQuit.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
       this.btnQuit.Location = new System.Drawing.Point(381, 284);
       this.btnQuit.Name = "btnQuit";
       this.btnQuit.Size = new System.Drawing.Size(72, 36);
