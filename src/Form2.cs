@@ -710,7 +710,7 @@ namespace Utility22
             if (buttons.Contains("GET") || buttons.Contains("COPY")) btnCont.Enabled = true;
         } // end displayMessage
 
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void CDtb_TextChanged(object sender, EventArgs e)
         {
 
         }
@@ -882,7 +882,7 @@ namespace Utility22
             this.CDtb.Size = new System.Drawing.Size(35, 29);
             this.CDtb.TabIndex = 11;
             this.CDtb.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.CDtb.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.CDtb.TextChanged += new System.EventHandler(this.CDtb_TextChanged);
             // 
             // LblNumCDs
             // 
